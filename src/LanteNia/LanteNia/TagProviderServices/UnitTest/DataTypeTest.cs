@@ -407,5 +407,27 @@ namespace UnitTest
             Assert.AreEqual<string>(tags2[0].StructureName, tags1[0].StructureName);
             Assert.AreEqual<TagType>(tags2[0].Type, tags1[0].Type);
         }
+
+        /// <summary>
+        ///A test for GetTags on a two-dimensional array of a scalar type, appended to a list that already holds a tag
+        ///</summary>
+        [TestMethod()]
+        public void ScalarArrayTagsTest()
+        {
+            List<Tag> tags = new List<Tag>();
+            DataType type;
+            Types.TryGetValue("Integer", out type);
+            type.GetTags(tags, "Rotation");
+
+            int[] dims = new int[2];
+            dims[0] = 4;
+            dims[1] = 8;
+            type.GetTags(tags, "Counts", dims);
+            Assert.AreEqual<int>(2, tags.Count);
+            Assert.AreEqual<string>("Rotation", tags[0].SourceName);
+            Assert.AreEqual<string>("SOURCE://DEV1/Counts[%%i%%]/1/0/ReadWrite/Auto/Counts[%%i%%]", tags[1].CommUrl);
+            Assert.AreEqual<int>(32, tags[1].Size);
+            Assert.AreEqual<string>(null, tags[1].StructureName);
+        }
     }
 }
